@@ -87,7 +87,8 @@ namespace SimpleEditor
                 if (content != null && content is TextViewContent)
                 {
                     IDataObject iData = System.Windows.Forms.Clipboard.GetDataObject();
-                    return iData.GetDataPresent(DataFormats.Text);
+                    // Mono returns null for an empty clipboard.
+                    return iData != null && iData.GetDataPresent(DataFormats.Text);
                 }
                 else
                     return false;
