@@ -21,7 +21,6 @@ namespace Tests
         public EditorTests()
         {
             Directory.CreateDirectory(dir);
-            AddIn.DefaultConfigXml = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AddIn.xml");
         }
 
         public void Dispose()

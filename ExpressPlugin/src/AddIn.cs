@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Windows.Forms;
 using System.Xml;
 
 namespace ExpressPlugin
@@ -14,7 +13,7 @@ namespace ExpressPlugin
         /// <summary>
         /// 默认配置文件，位于程序所在目录
         /// </summary>
-        public static string DefaultConfigXml = Application.StartupPath + Path.DirectorySeparatorChar + "AddIn.xml";
+        public static string DefaultConfigXml = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AddIn.xml");
 
         private static AddIn instance = null;
 
