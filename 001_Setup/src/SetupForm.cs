@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
 using System.IO;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Text;
 using System.Diagnostics;
