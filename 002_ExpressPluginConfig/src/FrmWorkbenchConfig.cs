@@ -85,6 +85,11 @@ namespace ExpressPluginConfig
         private string addinFileName = AddIn.DefaultConfigXml;
         private bool IsChanged = false;
         /// <summary>
+        /// Set when the close button's question is cancelled: Mono sends WM_CLOSE after SC_CLOSE
+        /// even when SC_CLOSE is swallowed, and WndProc drops that WM_CLOSE.
+        /// </summary>
+        private bool closeCancelled = false;
+        /// <summary>
         /// Set to true only after a successful write to disk, and never reset in this form.
         /// </summary>
         public bool IsToUpload = false;
@@ -826,7 +831,7 @@ namespace ExpressPluginConfig
                     DialogResult bResult = suMessageBox.MessageBoxQuestion("确定要删除选中节点吗？");
                     if (bResult == DialogResult.Yes)
                     {
-                        addinTree.Nodes.Remove(selectedNode);
+                        selectedNode.Remove();
                         IsChanged = true;
                     }
                 }
@@ -929,6 +934,8 @@ namespace ExpressPluginConfig
                 // The new name is kept even if the write that follows does not happen, so later
                 // saves target this path.
                 addinFileName = saveFileDialog.FileName;
+                // 保存只写入已存在的文件，新文件先建立
+                if (!File.Exists(addinFileName)) File.Create(addinFileName).Close();
                 doSaveXMLFile();
             }
         }
@@ -975,6 +982,7 @@ namespace ExpressPluginConfig
                         doSaveXMLFile();
             }
 
+            closeCancelled = false;
             this.Close();
             this.Dispose();
         }
@@ -987,6 +995,11 @@ namespace ExpressPluginConfig
         /// </summary>
         protected override void WndProc(ref System.Windows.Forms.Message m)
         {
+            if (m.Msg == 0x10 && closeCancelled)   // WM_CLOSE 取消关闭后Mono仍发送
+            {
+                closeCancelled = false;
+                return;
+            }
             if (m.Msg == 0x112)   // WM_SYSCOMMAND 系统命令
             if ((int)m.WParam == 0xf060) //SC_CLOSE 关闭窗体
             {
@@ -996,7 +1009,10 @@ namespace ExpressPluginConfig
                     // Returning without calling base swallows the close command, so the window
                     // stays open.
                     if (bResult == DialogResult.Cancel)
+                    {
+                        closeCancelled = true;
                         return;
+                    }
                     else if (bResult == DialogResult.Yes)
                         doSaveXMLFile();
                 }
@@ -1024,6 +1040,11 @@ namespace ExpressPluginConfig
         private void SaveAsFile_Click(object sender, EventArgs e)
         {
             doSaveAsXmlFile();
+        }
+
+        private void RefreshAll_Click(object sender, EventArgs e)
+        {
+            LoadAddInXml();
         }
         #endregion
 
@@ -1202,6 +1223,7 @@ namespace ExpressPluginConfig
             this.RefreshAll.Name = "RefreshAll";
             this.RefreshAll.Size = new System.Drawing.Size(112, 22);
             this.RefreshAll.Text = "刷新(&R)";
+            this.RefreshAll.Click += new System.EventHandler(this.RefreshAll_Click);
             // 
             // toolbar
             // 
@@ -1251,6 +1273,7 @@ namespace ExpressPluginConfig
             this.toolRefresh.Name = "toolRefresh";
             this.toolRefresh.Size = new System.Drawing.Size(49, 22);
             this.toolRefresh.Text = "刷新";
+            this.toolRefresh.Click += new System.EventHandler(this.RefreshAll_Click);
             // 
             // panel1
             // 
