@@ -11,7 +11,6 @@ namespace ExpressPluginConfig
         [STAThread]
         static void Main()
         {
-            Application.EnableVisualStyles();
             Application.Run(new FrmWorkbenchConfig());
         }
     }
