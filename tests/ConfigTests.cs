@@ -95,25 +95,6 @@ namespace Tests
             return addin;
         }
 
-        /// <summary>
-        /// Answers a file dialog with the given file name.
-        /// </summary>
-        static Dialogs.Answer FileAnswer(string path)
-        {
-            return delegate(Form window, string text)
-            {
-                List<Control> controls = new List<Control>();
-                controls.Add(window);
-                for (int i = 0; i < controls.Count; i++)
-                {
-                    foreach (Control c in controls[i].Controls) controls.Add(c);
-                    ComboBox box = controls[i] as ComboBox;
-                    if (box != null && box.DropDownStyle == ComboBoxStyle.DropDown) box.Text = path;
-                }
-                ((Button)window.AcceptButton).PerformClick();
-            };
-        }
-
         [Fact]
         public void P1_SavedFileLoadsBackWithEveryListAndMenuLevel()
         {
@@ -254,14 +235,14 @@ namespace Tests
             File.SetAttributes(file, FileAttributes.Normal);
             File.Delete(file);
             Assert.Equal(new string[] { "配置文件不存在!" }, Dialogs.Run(delegate { Click("SaveFile"); }, DialogResult.OK).ToArray());
-            Dialogs.Run(delegate { Click("SaveAsFile"); }, FileAnswer(other));
+            Dialogs.Run(delegate { Click("SaveAsFile"); }, Dialogs.FileName(other));
             Assert.Equal(0, Load(other).Pads.Count);
             // 打开 is hidden when the form is opened with isCanOpenFile false
             using (FrmWorkbenchConfig hidden = new FrmWorkbenchConfig(other, false))
                 Assert.NotEqual(F<ToolStripItem>(form, "OpenFile").Available, F<ToolStripItem>(hidden, "OpenFile").Available);
             // 打开 loads the chosen file, 刷新 reloads it over unsaved changes
             File.WriteAllText(file, Xml);
-            Dialogs.Run(delegate { Click("OpenFile"); }, FileAnswer(file));
+            Dialogs.Run(delegate { Click("OpenFile"); }, Dialogs.FileName(file));
             Assert.Equal(1, Node(Tree, "面板").Nodes.Count);
             Select("面板/P");
             Dialogs.Run(delegate { Click("Delete"); }, DialogResult.Yes);

@@ -68,5 +68,24 @@ namespace Tests
         {
             return Run(action, delegate(Form window, string text) { window.DialogResult = reply; if (!window.Modal) window.Close(); });
         }
+
+        /// <summary>
+        /// Answers a file dialog with the given file name.
+        /// </summary>
+        public static Answer FileName(string path)
+        {
+            return delegate(Form window, string text)
+            {
+                List<Control> controls = new List<Control>();
+                controls.Add(window);
+                for (int i = 0; i < controls.Count; i++)
+                {
+                    foreach (Control c in controls[i].Controls) controls.Add(c);
+                    ComboBox box = controls[i] as ComboBox;
+                    if (box != null && box.DropDownStyle == ComboBoxStyle.DropDown) box.Text = path;
+                }
+                ((Button)window.AcceptButton).PerformClick();
+            };
+        }
     }
 }

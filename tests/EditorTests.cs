@@ -46,12 +46,7 @@ namespace Tests
                     w.Close();
                 }
                 else if (w is ExceptionBox) w.Close();
-                else if (w.AcceptButton != null)
-                {
-                    foreach (Control c in w.Controls)
-                        if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = typed;
-                    ((Button)w.AcceptButton).PerformClick();
-                }
+                else if (w.AcceptButton != null) Dialogs.FileName(typed)(w, text);
             });
             if (failure != null) throw new Exception("job failed", failure);
             Assert.True(done || job == null, string.Join("|", seen.ToArray()));
