@@ -14,13 +14,11 @@ namespace ExpressPluginConfig
         private Button btnAdd;
         private Button btnModify;
         private Button btnRemove;
-        private List<RuntimeXml> runtimes;
 
         public UCRuntime(List<RuntimeXml> runtimes)
             : base(runtimes, "运行库：查找类名的程序集。“添加”“修改”“删除”列表中的文件，“保存”后生效。", 0, "文件名", null)
         {
             InitializeComponent();
-            this.runtimes = runtimes;
             foreach (RuntimeXml runtime in runtimes)
                 lstRuntime.Items.Add(runtime.FileName);
         }
@@ -30,6 +28,7 @@ namespace ExpressPluginConfig
         /// </summary>
         public override bool ToUpdateValue()
         {
+            List<RuntimeXml> runtimes = (List<RuntimeXml>)XmlObject;
             runtimes.Clear();
             foreach (string fileName in lstRuntime.Items)
             {
