@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -19,6 +20,11 @@ namespace Tests
         /// </summary>
         public static List<string> Run(MethodInvoker action, Answer answer)
         {
+            // Mono's file dialogs start in the folder kept in ~/.mono/mwf_config, which a
+            // deleted test folder can leave missing; start them in the temp folder instead.
+            Type config = typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig");
+            if (config != null)
+                config.GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetTempPath() });
             List<Form> before = new List<Form>();
             foreach (Form f in Application.OpenForms) before.Add(f);
             List<string> seen = new List<string>();
