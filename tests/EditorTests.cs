@@ -133,7 +133,7 @@ namespace Tests
         public void NewOpenSaveAndSaveAsWorkInTabsAndAreLogged()
         {
             string a = Path.Combine(dir, "a.txt");
-            File.WriteAllText(a, "first");
+            File.WriteAllText(a, "第一行");
             RunEditor(new string[] { "/nologo" }, delegate(WorkbenchWindow w)
             {
                 Assert.False(Item(w, "文件", "保存文件").Enabled);
@@ -144,27 +144,27 @@ namespace Tests
                 typed = a;
                 Click(w, "文件", "打开文件");
                 Assert.Equal("a.txt", w.ActiveViewContent.Title);
-                Assert.Equal("first", Editor(w).Text);
+                Assert.Equal("第一行", Editor(w).Text);
                 Assert.Contains("打开文件[" + a + "]成功。", Log(w));
 
-                Editor(w).Text = "second";
+                Editor(w).Text = "第二行";
                 Click(w, "文件", "保存文件");
-                Assert.Equal("second", File.ReadAllText(a));
+                Assert.Equal("第二行", File.ReadAllText(a));
                 Assert.Contains("保存文件成功。", Log(w));
 
                 typed = Path.Combine(dir, "b.txt");
                 Click(w, "文件", "另存文件");
                 Assert.Equal("b.txt", w.ActiveViewContent.Title);
-                Assert.Equal("second", File.ReadAllText(typed));
+                Assert.Equal("第二行", File.ReadAllText(typed));
                 Assert.Contains("另存文件成功。", Log(w));
 
                 // The new file's tab asks for a name on save and takes it as its title
                 TabControl tabs = (TabControl)Editor(w).Parent.Parent;
                 tabs.SelectedIndex = 0;
-                Editor(w).Text = "new";
+                Editor(w).Text = "新文件";
                 typed = Path.Combine(dir, "c.txt");
                 Click(w, "文件", "保存文件");
-                Assert.Equal("new", File.ReadAllText(typed));
+                Assert.Equal("新文件", File.ReadAllText(typed));
                 Assert.Equal("c.txt", tabs.SelectedTab.Text);
                 Assert.Equal(new string[] { "c.txt", "b.txt" }, new string[] { tabs.TabPages[0].Text, tabs.TabPages[1].Text });
             });
@@ -181,13 +181,13 @@ namespace Tests
                 Click(w, "文件", "新建文件");
                 Assert.True(Item(w, "编辑", "字体设置").Enabled);
                 Assert.False(Item(w, "编辑", "全选").Enabled);
-                Editor(w).Text = "abc";
+                Editor(w).Text = "ab中";
                 Assert.False(Item(w, "编辑", "复制").Enabled);
                 Click(w, "编辑", "全选");
-                Assert.Equal("abc", Editor(w).SelectedText);
+                Assert.Equal("ab中", Editor(w).SelectedText);
                 Click(w, "编辑", "复制");
                 Click(w, "编辑", "粘贴");
-                Assert.Equal("abcabc", Editor(w).Text);
+                Assert.Equal("ab中ab中", Editor(w).Text);
 
                 // The right-click menu of the text box
                 MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -202,7 +202,7 @@ namespace Tests
                 Assert.True(menu.Items[3].Enabled);
                 menu.Items[3].PerformClick();
                 menu.Close();
-                Assert.Equal("abc", Editor(w).Text);
+                Assert.Equal("ab中", Editor(w).Text);
             });
         }
 
@@ -221,9 +221,12 @@ namespace Tests
                 Assert.True(pad.Visible);
 
                 ToolStripItemCollection items = pad.Controls[0].ContextMenuStrip.Items;
-                pad.AddOutputMsg("done");
+                pad.AddOutputMsg("完成");
                 Assert.True(items[0].Enabled && items[2].Enabled);
-                Assert.EndsWith("] done\n", pad.Controls[0].Text);
+                Assert.EndsWith("] 完成\n", pad.Controls[0].Text);
+                typed = Path.Combine(dir, "log");
+                items[2].PerformClick();
+                Assert.Equal(pad.Controls[0].Text, File.ReadAllText(typed + ".txt"));
                 items[0].PerformClick();
                 Assert.Equal("", pad.Controls[0].Text);
                 Assert.False(items[0].Enabled || items[2].Enabled);

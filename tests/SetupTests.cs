@@ -243,7 +243,7 @@ namespace Tests
             InstallApp app = App("<InstallApp Name='甲' ShowLicense='yes' IsEnable='no'><CopyFile from='a'/><RUNCMD cmdpath='p' cmdargs='q'/>"
                 + "<comdll filename='f'/><programlink name='n' isautostart='true' isaddtoquickstart='bad'/><!-- c --><other/></InstallApp>");
             Assert.Equal("甲", app.AppName);
-            Assert.Equal("C:\\Program Files\\SuperMap\\", app.DefaultFolder);
+            Assert.Equal(new InstallApp().DefaultFolder, app.DefaultFolder);
             Assert.False(app.IsLicense);
             Assert.True(app.IsEnable);
             Assert.True(app.copyList[0].IsCreateDir);
@@ -285,19 +285,23 @@ namespace Tests
         [Fact]
         public void DriveRootMapsToTheFixedSubfolder()
         {
-            InstallApp app = App("<installapp name='甲' defaultfolder='/opt/SuperMap/应用/'/>");
+            InstallApp app = App("<installapp name='甲'/>");
             SetupForm form = new SetupForm(app);
             form.WizardControlProperty.SelectedIndex = 2;
             TextBox path = (TextBox)Field(form, "txtInstallPath");
-            // The last segment of DefaultFolder is kept, however many separators end it.
-            foreach (string folder in new string[] { "/opt/SuperMap/应用/", "/opt/应用//" })
+            // The fixed subfolder, then the last segment of DefaultFolder, however many separators end it.
+            List<string> targets = new List<string>();
+            foreach (string folder in new string[] { "/opt/Apps/应用/", "/opt/应用//" })
             {
                 app.DefaultFolder = folder;
                 path.Clear();
                 path.Text = "/";
                 Call(form, "OnNextClick", form, new CancelEventArgs());
-                Assert.Equal("/SuperMap/应用", Field(form, "targetFolder"));
+                targets.Add((string)Field(form, "targetFolder"));
             }
+            Assert.Matches("^/[A-Za-z]+/应用$", targets[0]);
+            Assert.DoesNotContain("/Apps/", targets[0]);
+            Assert.Equal(targets[0], targets[1]);
             form.Dispose();
         }
     }

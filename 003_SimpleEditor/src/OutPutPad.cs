@@ -3,6 +3,8 @@ namespace SimpleEditor {
     using System.Drawing;
     using System.Windows.Forms;
     using System.ComponentModel;
+    using System.IO;
+    using System.Text;
 
     using ExpressPlugin;
     using SimpleEditor.Properties;
@@ -283,9 +285,9 @@ namespace SimpleEditor {
            if (dr == DialogResult.OK)
            {
                string fileName = dlg.FileName;
-               // PlainText writes only the characters, so the font and colour chosen below are not
+               // Only the characters are written, so the font and colour chosen below are not
                // stored in the file.
-               outputBox.SaveFile(fileName, RichTextBoxStreamType.PlainText);
+               File.WriteAllText(fileName, outputBox.Text, Encoding.Default);
            }
         }
 

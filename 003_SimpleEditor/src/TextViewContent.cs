@@ -59,7 +59,9 @@ namespace SimpleEditor
             // through the dialog instead.
             if (File.Exists(FileName))
             {
-                richTextBox.SaveFile(FileName, RichTextBoxStreamType.PlainText);
+                // Mono's RichTextBox.SaveFile writes PlainText as ASCII, so Chinese becomes "?".
+                // Encoding.Default is what the view reads with, and the ANSI code page on .NET Framework.
+                File.WriteAllText(FileName, richTextBox.Text, Encoding.Default);
             }
             else
             {
@@ -72,7 +74,7 @@ namespace SimpleEditor
                     string fileName = saveF.FileName;
                     FileName = fileName;
                     Title = System.IO.Path.GetFileName(fileName);
-                    richTextBox.SaveFile(fileName, RichTextBoxStreamType.PlainText);
+                    File.WriteAllText(fileName, richTextBox.Text, Encoding.Default);
                     OnSaved(new SaveEventArgs(true));
                 }
             }
@@ -95,7 +97,7 @@ namespace SimpleEditor
                 // the title shows its name.
                 FileName = fileName;
                 Title = System.IO.Path.GetFileName(fileName);
-                richTextBox.SaveFile(fileName, RichTextBoxStreamType.PlainText);
+                File.WriteAllText(fileName, richTextBox.Text, Encoding.Default);
             }
         }
 
@@ -121,9 +123,9 @@ namespace SimpleEditor
         public void PasteText()
         {
             IDataObject iData = System.Windows.Forms.Clipboard.GetDataObject();
-            if (iData.GetDataPresent(DataFormats.Text))
+            if (iData.GetDataPresent(DataFormats.UnicodeText))
             {
-                string clipContent = (string)iData.GetData(DataFormats.Text);
+                string clipContent = (string)iData.GetData(DataFormats.UnicodeText);
                 richTextBox.AppendText(clipContent);
             }
         }
