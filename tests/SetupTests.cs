@@ -198,7 +198,7 @@ namespace Tests
                 SetupForm form = new SetupForm(App("<installapp name='甲' datafile='" + dir + "/data.zip' defaultfolder='" + inst + "'>"
                     + "<copyfile from='$dir/readme.txt' to='$dir/copy/b.txt'/><copyfile from='$dir/doc/*.cfg' to='$appdata/cfgs' iscut='true'/>"
                     + "<copyfile from='$dir/none.txt' to='$dir/x' errmsg='缺少文件'/><comdll filename='$dir/a.dll'/>"
-                    + string.Format(cmd, 1) + string.Format(cmd, 2) + "<desktoplink name='甲' target='$dir/app.sh'/></installapp>"));
+                    + string.Format(cmd, 1) + "<runcmd cmdpath='$dir/none.exe'/>" + string.Format(cmd, 2) + "<desktoplink name='甲' target='$dir/app.sh'/></installapp>"));
                 form.Show();
                 Button next = form.WizardControlProperty.NextButton;
                 next.PerformClick();

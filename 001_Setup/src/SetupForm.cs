@@ -832,11 +832,17 @@ namespace Setup
                 p.StartInfo.FileName = cmdpath;
                 p.StartInfo.Arguments = cmd.CmdArgs;
                 // With the shell used to start the file, a failure to start shows the system error
-                // dialog. The exception still reaches this method, since there is no catch here.
+                // dialog. The exception is caught, so the install goes on with the next command.
                 p.StartInfo.ErrorDialog = true;
                 p.StartInfo.UseShellExecute = true;
-                p.Start();
-                p.WaitForExit();
+                try
+                {
+                    p.Start();
+                    p.WaitForExit();
+                }
+                catch
+                {
+                }
 
                 installTimer.Start();
             }

@@ -137,6 +137,7 @@ namespace Setup
                 myProcess.Start();
                 // Blocks this window until the external installer exits.
                 myProcess.WaitForExit();
+                myProcess.Close();
             }
             catch (Exception exp)
             {
