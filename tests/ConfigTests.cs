@@ -18,10 +18,10 @@ namespace Tests
         const string Xml = "<addin name='A' version='1'><runtimes><runtime filename='A.dll'/></runtimes>"
             + "<autorun><autostart name='S' class='A.S'/></autorun><pads><pad title='P' class='A.P'/></pads>"
             + "<menus><menu name='M'><menuitem label='I1' class='A.I1'><menuitem label='I2' class='A.I2'>"
-            + "<menuitem label='I3' class='A.I3'/></menuitem></menuitem></menu></menus>"
+            + "<menuitem label='I3' class='A.I3'><menuitem label='I4' class='A.I4'/></menuitem></menuitem></menuitem></menu></menus>"
             + "<toolgroups><toolgroup name='G'><toolitem label='T' class='A.T' image='Img'/></toolgroup></toolgroups>"
-            + "<contextmenus><contextmenu name='C'><menuitem label='K1' class='A.K1'><menuitem label='K2' class='A.K2'/>"
-            + "</menuitem></contextmenu></contextmenus></addin>";
+            + "<contextmenus><contextmenu name='C'><menuitem label='K1' class='A.K1'><menuitem label='K2' class='A.K2'><menuitem label='K3' class='A.K3'>"
+            + "<menuitem label='K4' class='A.K4'/></menuitem></menuitem></menuitem></contextmenu></contextmenus></addin>";
 
         readonly string file = Path.Combine(Path.GetTempPath(), "cfgtest.xml");
         readonly string other = Path.Combine(Path.GetTempPath(), "cfgtest2.xml");
@@ -183,7 +183,7 @@ namespace Tests
             Assert.Equal(2, Node(Tree, "面板").Nodes.Count);
             Click("SaveFile");
             AddIn saved = Load(file);
-            Assert.Equal("N", saved.Menus[0].SubMenus[0].SubMenus[0].SubMenus[0].SubMenus[0].Label);
+            Assert.Equal("N", saved.Menus[0].SubMenus[0].SubMenus[0].SubMenus[0].SubMenus[1].Label);
             Assert.Equal("A.N", saved.ContextMenus[0].SubMenus[1].Class);
             Assert.Equal("N0", saved.AutoRun[1].Name + saved.ToolGroups[1].SubTools.Count);
             Assert.Equal("N", saved.ToolGroups[0].SubTools[1].Label);
@@ -209,6 +209,9 @@ namespace Tests
             Assert.Equal("QA.Q", saved.Pads[0].Title + saved.Pads[0].Class);
             Assert.Equal("B2", saved.Name + saved.Version);
             Assert.Equal("B.dll", saved.Runtimes[1].FileName);
+            // the fourth item level below a menu is kept
+            Assert.Equal("A.I4A.K4", saved.Menus[0].SubMenus[0].SubMenus[0].SubMenus[0].SubMenus[0].Class
+                + saved.ContextMenus[0].SubMenus[0].SubMenus[0].SubMenus[0].SubMenus[0].Class);
         }
 
         [Fact]

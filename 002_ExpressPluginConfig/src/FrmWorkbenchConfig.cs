@@ -523,6 +523,15 @@ namespace ExpressPluginConfig
                             node_menu_item3.Name = subXml3.Label;
                             node_menu_item3.Tag = subXml3;
                             node_menu_item2.Nodes.Add(node_menu_item3);
+
+                            //四级菜单
+                            foreach (MenuItemXml subXml4 in subXml3.SubMenus)
+                            {
+                                TreeNode node_menu_item4 = new TreeNode(subXml4.Label);
+                                node_menu_item4.Name = subXml4.Label;
+                                node_menu_item4.Tag = subXml4;
+                                node_menu_item3.Nodes.Add(node_menu_item4);
+                            }
                         }
                     }
                 }
@@ -585,6 +594,15 @@ namespace ExpressPluginConfig
                             node_menu_item3.Name = subXml3.Label;
                             node_menu_item3.Tag = subXml3;
                             node_menu_item2.Nodes.Add(node_menu_item3);
+
+                            //四级子菜单
+                            foreach (MenuItemXml subXml4 in subXml3.SubMenus)
+                            {
+                                TreeNode node_menu_item4 = new TreeNode(subXml4.Label);
+                                node_menu_item4.Name = subXml4.Label;
+                                node_menu_item4.Tag = subXml4;
+                                node_menu_item3.Nodes.Add(node_menu_item4);
+                            }
                         }
                     }
                 }
@@ -972,14 +990,17 @@ namespace ExpressPluginConfig
         private void doExit()
         {
             // Cancel keeps the form open. No leaves it without writing. Yes writes and then
-            // closes.
+            // closes, or keeps the form open when the write does not happen.
             if (IsChanged)
             {
                 DialogResult bResult = suMessageBox.MessageBoxQuestionEx(this, "配置信息已经被修改，是否保存到配置文件中");
                 if (bResult == DialogResult.Cancel)
                     return;
                 else if(bResult ==DialogResult.Yes)
-                        doSaveXMLFile();
+                {
+                    doSaveXMLFile();
+                    if (IsChanged) return;
+                }
             }
 
             closeCancelled = false;
@@ -1001,7 +1022,7 @@ namespace ExpressPluginConfig
                 return;
             }
             if (m.Msg == 0x112)   // WM_SYSCOMMAND 系统命令
-            if ((int)m.WParam == 0xf060) //SC_CLOSE 关闭窗体
+            if (((int)m.WParam & 0xfff0) == 0xf060) //SC_CLOSE 关闭窗体，低四位由系统使用
             {
                 if (IsChanged)
                 {
@@ -1014,7 +1035,15 @@ namespace ExpressPluginConfig
                         return;
                     }
                     else if (bResult == DialogResult.Yes)
+                    {
                         doSaveXMLFile();
+                        // 未能写入时不关闭
+                        if (IsChanged)
+                        {
+                            closeCancelled = true;
+                            return;
+                        }
+                    }
                 }
             }
             // Every other message, and a close that is confirmed, goes to the default handling.
