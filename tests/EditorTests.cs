@@ -186,8 +186,10 @@ namespace Tests
                 Click(w, "编辑", "全选");
                 Assert.Equal("ab中", Editor(w).SelectedText);
                 Click(w, "编辑", "复制");
+                // pasting replaces the selection
+                Editor(w).Select(1, 1);
                 Click(w, "编辑", "粘贴");
-                Assert.Equal("ab中ab中", Editor(w).Text);
+                Assert.Equal("aab中中", Editor(w).Text);
 
                 // The right-click menu of the text box
                 MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -202,7 +204,7 @@ namespace Tests
                 Assert.True(menu.Items[3].Enabled);
                 menu.Items[3].PerformClick();
                 menu.Close();
-                Assert.Equal("ab中", Editor(w).Text);
+                Assert.Equal("中中", Editor(w).Text);
             });
         }
 

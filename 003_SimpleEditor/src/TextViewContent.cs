@@ -53,7 +53,7 @@ namespace SimpleEditor
         /// <summary>
         /// 保存文件
         /// </summary>
-        public void SaveFile()
+        public bool SaveFile()
         {
             // An existing file is overwritten in place as plain text. A new or deleted file goes
             // through the dialog instead.
@@ -62,6 +62,7 @@ namespace SimpleEditor
                 // Mono's RichTextBox.SaveFile writes PlainText as ASCII, so Chinese becomes "?".
                 // Encoding.Default is what the view reads with, and the ANSI code page on .NET Framework.
                 File.WriteAllText(FileName, richTextBox.Text, Encoding.Default);
+                return true;
             }
             else
             {
@@ -77,6 +78,7 @@ namespace SimpleEditor
                     File.WriteAllText(fileName, richTextBox.Text, Encoding.Default);
                     OnSaved(new SaveEventArgs(true));
                 }
+                return dr == DialogResult.OK;
             }
             
         }
@@ -84,7 +86,7 @@ namespace SimpleEditor
         /// <summary>
         /// 另存为文件
         /// </summary>
-        public void SaveAs()
+        public bool SaveAs()
         {
             SaveFileDialog saveF = new SaveFileDialog();
             saveF.AddExtension = true;
@@ -99,6 +101,7 @@ namespace SimpleEditor
                 Title = System.IO.Path.GetFileName(fileName);
                 File.WriteAllText(fileName, richTextBox.Text, Encoding.Default);
             }
+            return dr == DialogResult.OK;
         }
 
         public long TextLength
@@ -126,12 +129,12 @@ namespace SimpleEditor
             if (iData.GetDataPresent(DataFormats.UnicodeText))
             {
                 string clipContent = (string)iData.GetData(DataFormats.UnicodeText);
-                richTextBox.AppendText(clipContent);
+                richTextBox.SelectedText = clipContent;
             }
         }
         public void DeleteText()
         {
-            richTextBox.Cut();
+            richTextBox.SelectedText = "";
         }
         public void SelectAll()
         {

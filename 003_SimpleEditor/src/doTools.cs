@@ -59,8 +59,8 @@ namespace SimpleEditor
             if (content != null && content is TextViewContent)
             {
                 TextViewContent textView = content as TextViewContent;
-                // The status message is added after SaveFile returns.
-                textView.SaveFile();
+                // The status message is added once SaveFile has written the file.
+                if (!textView.SaveFile()) return;
                 OutPutPad pad = (OutPutPad)WorkbenchSingleton.Workbench.GetPad(typeof(OutPutPad));
                 if (pad != null)
                 {
@@ -78,12 +78,11 @@ namespace SimpleEditor
             if (content != null && content is TextViewContent)
             {
                 TextViewContent textView = content as TextViewContent;
-                textView.SaveAs();
+                if (!textView.SaveAs()) return;
                 OutPutPad pad = (OutPutPad)WorkbenchSingleton.Workbench.GetPad(typeof(OutPutPad));
                 if (pad != null)
                 {
-                    // Logged once SaveAs returns, after the text editor's Save As dialog has been
-                    // shown.
+                    // Logged once SaveAs has written the file chosen in its dialog.
                     pad.AddOutputMsg("另存文件成功。");
                 }
             }
