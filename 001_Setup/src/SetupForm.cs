@@ -353,7 +353,6 @@ namespace Setup
             // targetFolder follows every edit, including Browse results and programmatic sets on
             // page entry.
             targetFolder = txtInstallPath.Text;
-            char[] invalidString = Path.GetInvalidPathChars();
         }
 
         #endregion

@@ -30,7 +30,7 @@ namespace Setup
         /// <summary>
         /// Skin file is expected beside the executable, e.g. "C:\App" gives "C:\App\MP10.ssk".
         /// </summary>
-        private string msn= Application.StartupPath + Path.DirectorySeparatorChar + "MP10.ssk";
+        private string skinFile = Application.StartupPath + Path.DirectorySeparatorChar + "MP10.ssk";
 
 		/// <summary>
 		/// 类构造函数
@@ -45,7 +45,7 @@ namespace Setup
             // The skin is applied after the window is built so that it also covers the added
             // links.
             skinEngine.SkinAllForm = true;
-            skinEngine.SkinFile = msn;
+            skinEngine.SkinFile = skinFile;
 		}
 
 		/// <summary>
