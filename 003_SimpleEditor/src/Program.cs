@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 
 using ExpressPlugin;
@@ -39,10 +38,10 @@ namespace SimpleEditor
                 }
                 if (!nologo)
                 {
-                    string capiton = addin.Name + " [" + addin.Version + "] ";
+                    string caption = addin.Name + " [" + addin.Version + "] ";
                     // A blank add-in name shows the splash without a caption.
                     if (!addin.Name.Trim().Equals(""))
-                        SplashScreenForm.ShowSplashScreen(capiton);
+                        SplashScreenForm.ShowSplashScreen(caption);
                     else
                         SplashScreenForm.ShowSplashScreen();
                 }
@@ -65,7 +64,6 @@ namespace SimpleEditor
         static void RunApplication(string[] args)
         {
             LoggingService.Info("系统启动...");
-            Assembly ExeAssembly = typeof(Program).Assembly;
             LoggingService.Info("读取资源...");
             ResourceService.LoadImageResources();
             
