@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The add-in model (P1) and the add-in file editor ExpressPluginConfig (C1-C6).
+    /// The add-in model and the add-in file editor ExpressPluginConfig.
     /// </summary>
     public class ConfigTests : IDisposable
     {
@@ -96,7 +96,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P1_SavedFileLoadsBackWithEveryListAndMenuLevel()
+        public void SavedFileLoadsBackWithEveryListAndMenuLevel()
         {
             AddIn addin = AddIn.GetInstance();
             Assert.True(addin.LoadFromFile(file));
@@ -114,7 +114,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P1_MissingFileIsFalseMalformedThrows()
+        public void MissingFileIsFalseMalformedThrows()
         {
             Assert.False(new AddIn().LoadFromFile(other));
             File.WriteAllText(other, "<addin><menus>");
@@ -122,7 +122,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C1_StartShowsTreeOfDefaultFile()
+        public void StartShowsTreeOfDefaultFile()
         {
             string old = AddIn.DefaultConfigXml;
             AddIn.DefaultConfigXml = file;
@@ -148,7 +148,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C2_EachNodeShowsItsEditor()
+        public void EachNodeShowsItsEditor()
         {
             string[] paths = { "系统设置", "运行库", "启动项", "启动项/S", "面板", "面板/P", "主菜单", "主菜单/M", "主菜单/M/I1/I2",
                 "工具栏", "工具栏/G", "工具栏/G/T", "右键菜单", "右键菜单/C", "右键菜单/C/K1" };
@@ -164,7 +164,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C3_NewAddsChildAtEveryLevelAndRefusesEmptyField()
+        public void NewAddsChildAtEveryLevelAndRefusesEmptyField()
         {
             string[] parents = { "启动项", "面板", "主菜单", "主菜单/M", "主菜单/M/I1/I2/I3", "工具栏", "工具栏/G", "右键菜单", "右键菜单/C" };
             foreach (string parent in parents)
@@ -190,7 +190,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C4_EditRenamesNodeAndWritesObjects()
+        public void EditRenamesNodeAndWritesObjects()
         {
             Select("面板/P");
             Fill("Q", "A.Q");
@@ -215,7 +215,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C5_DeleteAsksAndRemovesNode()
+        public void DeleteAsksAndRemovesNode()
         {
             Select("主菜单/M/I1");
             Assert.Equal(new string[] { "确定要删除选中节点吗？" }, Dialogs.Run(delegate { Click("toolDelete"); }, DialogResult.No).ToArray());
@@ -225,7 +225,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C6_SaveSaveAsOpenRefreshAndExit()
+        public void SaveSaveAsOpenRefreshAndExit()
         {
             // nothing changed: the file is not written
             File.WriteAllText(file, "");
@@ -262,7 +262,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C6_CloseButtonAsksAndCancelKeepsWindow()
+        public void CloseButtonAsksAndCancelKeepsWindow()
         {
             Select("面板/P");
             Dialogs.Run(delegate { Click("Delete"); }, DialogResult.Yes);

@@ -239,12 +239,12 @@ namespace Tests
         public void WorkbenchFollowsTheAddInFile()
         {
             AddIn.DefaultConfigXml = Path.Combine(dir, "AddIn.xml");
-            File.WriteAllText(AddIn.DefaultConfigXml, "<addin name='P2' version='2'><runtimes><runtime filename='SimpleEditor.exe'/></runtimes>"
+            File.WriteAllText(AddIn.DefaultConfigXml, "<addin name='Notes' version='2'><runtimes><runtime filename='SimpleEditor.exe'/></runtimes>"
                 + "<autorun><autostart name='n' class='SimpleEditor.doNewFile'/></autorun>"
                 + "<menus><menu name='M'><menuitem label='Sub'><menuitem label='New' class='SimpleEditor.doNewFile'/></menuitem></menu></menus></addin>");
             RunEditor(new string[] { "/nologo" }, delegate(WorkbenchWindow w)
             {
-                Assert.Equal("P2", w.Text);
+                Assert.Equal("Notes", w.Text);
                 Assert.Null(w.GetPad(typeof(OutPutPad)));
                 Assert.Equal("未命名", w.ActiveViewContent.Title);
                 ToolStripMenuItem sub = Item(w, "M", "Sub");

@@ -69,7 +69,7 @@ namespace Tests
         }
 
         [Fact]
-        public void S1_StartOpensTheWindowTheConfigAsksFor()
+        public void StartOpensTheWindowTheConfigAsksFor()
         {
             Type program = typeof(SetupForm).Assembly.GetType("Setup.Program");
             MethodInfo main = program.GetMethod("Main", Any);
@@ -102,7 +102,7 @@ namespace Tests
         }
 
         [Fact]
-        public void S2_MainWindowListsTheAppsAndStartsThem()
+        public void MainWindowListsTheAppsAndStartsThem()
         {
             string script = Write("run.sh", "#!/bin/sh\necho ran > " + dir + "/ran.txt\n");
             Process.Start("chmod", "+x " + script).WaitForExit();
@@ -138,7 +138,7 @@ namespace Tests
         }
 
         [Fact]
-        public void S3_WizardWalksThroughItsPages()
+        public void WizardWalksThroughItsPages()
         {
             string license = Write("license.txt", "许可条款");
             SetupForm form = new SetupForm(App("<installapp name='甲' showlicense='true' licensefile='" + license + "' defaultfolder='" + dir + "/inst/'/>"));
@@ -174,7 +174,7 @@ namespace Tests
         }
 
         [Fact]
-        public void S4_InstallUnpacksCopiesRunsAndLinks()
+        public void InstallUnpacksCopiesRunsAndLinks()
         {
             Directory.CreateDirectory(dir + "/pkg/doc");
             Directory.CreateDirectory(dir + "/pkg/empty");
